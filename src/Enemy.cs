@@ -225,6 +225,7 @@ public class Enemy : MonoBehaviour
                 // Same 2-unit gap as chase: chasing starts under 20, attack gives up past 22.
                 if (distance > chaseDistance + 2)
                 {
+                    Agent.Resume();
                     ChangeState(ENEMY_STATE.PATROL);
                     yield break;
                 }

@@ -46,8 +46,7 @@ public class PostEnemy : MonoBehaviour {
 	public float chaseDistance = 20.0f; // Distance the character will begin to get suspicious and possibly chase the player.
 	public float attckDistance = 15.0f; // Distance the character will stop running and start shootings
 	/// <summary>
-	/// With patrolDistance 1, patrol legs are short, and attack ends whenever the player is more
-	/// than 1 unit away.
+	/// With patrolDistance 1, patrol legs are short.
 	/// </summary>
 	public float patrolDistance = 1f;
 	
@@ -214,9 +213,8 @@ public class PostEnemy : MonoBehaviour {
 			//check for distance based on different criterias
 			float distance = Vector3.Distance(thisTransform.position,playerTransform.position);
 			
-			// Patrol re-enters attack on its first frame if the player is still inside
-			// attckDistance.
-			if(distance > patrolDistance)
+			// Attack ends only once the player is beyond chaseDistance.
+			if(distance > chaseDistance)
 			{
 				// The agent was stopped for the attack, so it is resumed before patrolling or it
 				// would not move.
