@@ -12,5 +12,6 @@ public class Rotate : MonoBehaviour {
 	}
 	
 	void Update () {
+		transform.Rotate(0, rotSpeed * Time.deltaTime, 0);
 	}
 }

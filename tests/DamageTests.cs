@@ -9,15 +9,10 @@ public class DamageTests
 	[Fact]
 	public void DamageMessagesKillTheEnemyOnce()
 	{
-		Engine.Reset();
 		Shared.Enemies = 2;
-		new GameObject("player") { tag = "Player" };
-		var enemy = new GameObject("enemy");
-		enemy.transform.position = new Vector3(50, 0, 0);
-		enemy.AddComponent<NavMeshAgent>();
-		enemy.AddComponent<Animation>();
-		enemy.AddComponent<Enemies>();
-		var damage = enemy.GetComponent<DamageManager>();
+		Mission.Start("0");
+		// DamageManager comes with the soldier's script, through RequireComponent.
+		var enemy = Mission.Soldier(1, null, new Vector3(50, 0, 0));
 		enemy.SendMessage("Damage", 60f);
 		Engine.Frame();
 		Assert.Equal(2, Shared.Enemies);
