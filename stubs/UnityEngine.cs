@@ -117,8 +117,8 @@ namespace UnityEngine
 		internal bool awoken, started;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public string tag { get { return gameObject.tag; } }
+		public override string name { get { return gameObject.name; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
 	}
@@ -196,7 +196,7 @@ namespace UnityEngine
 	{
 		public static float step = 0.02f;
 		public static bool quit;
-		public static int frameCount;
+		internal static int frameCount;
 		// The scene builders that LoadLevel runs, by level index.
 		public static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		internal static List<GameObject> objects = new List<GameObject>();
