@@ -245,7 +245,6 @@ namespace UnityEngine
 			if (levelToLoad != null)
 			{
 				foreach (var g in objects.ToList()) Remove(g);
-				routines.Clear();
 				Application.loadedLevel = levelToLoad.Value;
 				levelToLoad = null;
 				if (scenes.TryGetValue(Application.loadedLevel, out var build)) build();
