@@ -213,8 +213,8 @@ public class PostEnemy : MonoBehaviour {
 			//check for distance based on different criterias
 			float distance = Vector3.Distance(thisTransform.position,playerTransform.position);
 			
-			// Attack ends only once the player is beyond chaseDistance.
-			if(distance > chaseDistance)
+			// Attack ends once the player is beyond attckDistance, the range patrol enters it at.
+			if(distance > attckDistance)
 			{
 				// The agent was stopped for the attack, so it is resumed before patrolling or it
 				// would not move.

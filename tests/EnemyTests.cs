@@ -81,7 +81,18 @@ public class EnemyTests
 		Assert.Equal(PostEnemy.ENEMY_STATE.ATTACK, post.activeState);
 		Assert.True(Mission.player.currentHealth < 100);
 
+		// A blocked line sets attckDistance to 51-55, beyond chaseDistance: attack holds out to it.
+		var wall = new GameObject("wall");
+		wall.AddComponent<Collider>();
+		wall.transform.position = (soldier.transform.position + new Vector3(0, 1.5f, 0)) * 0.5f;
+		Engine.Frame();
+		Assert.InRange(post.attckDistance, 51, 55);
+		Object.Destroy(wall);
 		Mission.player.transform.position = new Vector3(40, 0, 0);
+		Engine.Run(1);
+		Assert.Equal(PostEnemy.ENEMY_STATE.ATTACK, post.activeState);
+
+		Mission.player.transform.position = new Vector3(80, 0, 0);
 		Engine.Run(1);
 		Assert.Equal(PostEnemy.ENEMY_STATE.PATROL, post.activeState);
 	}
