@@ -12,6 +12,15 @@ public class EnemyTests
 		return Mission.Soldier(kind, null, new Vector3(distance, 0, 0));
 	}
 
+	// A collider halfway between the barrel and the player at the origin blocks the soldier's line.
+	static GameObject WallBeforeBarrel(GameObject soldier)
+	{
+		var wall = new GameObject("wall");
+		wall.AddComponent<Collider>();
+		wall.transform.position = (soldier.transform.position + new Vector3(0, 1.5f, 0)) * 0.5f;
+		return wall;
+	}
+
 	[Fact]
 	public void EnemyChasesAttacksShootsInFireAndGoesBackToPatrol()
 	{
@@ -34,9 +43,7 @@ public class EnemyTests
 		Engine.Run(2);
 		Assert.Equal(60, Mission.player.currentHealth);
 
-		var wall = new GameObject("wall");
-		wall.AddComponent<Collider>();
-		wall.transform.position = (soldier.transform.position + new Vector3(0, 1.5f, 0)) * 0.5f;
+		var wall = WallBeforeBarrel(soldier);
 		Engine.Frame();
 		Assert.Equal(Enemy.ENEMY_STATE.CHASE, enemy.activeState);
 		Assert.InRange(enemy.attckDistance, 7, 10);
@@ -82,9 +89,7 @@ public class EnemyTests
 		Assert.True(Mission.player.currentHealth < 100);
 
 		// A blocked line sets attckDistance to 51-55, beyond chaseDistance: attack holds out to it.
-		var wall = new GameObject("wall");
-		wall.AddComponent<Collider>();
-		wall.transform.position = (soldier.transform.position + new Vector3(0, 1.5f, 0)) * 0.5f;
+		var wall = WallBeforeBarrel(soldier);
 		Engine.Frame();
 		Assert.InRange(post.attckDistance, 51, 55);
 		Object.Destroy(wall);
