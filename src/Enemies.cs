@@ -82,12 +82,12 @@ public class Enemies : MonoBehaviour {
 			StartCoroutine(AI_Chase());
 			break;
 		case ENEMY_STATE.PATROL :
-			StartCoroutine(AI_Petrol());
+			StartCoroutine(AI_Patrol());
 			break;
 		}
 	}
 	
-	IEnumerator AI_Petrol()
+	IEnumerator AI_Patrol()
 	{
 		while (activeState == ENEMY_STATE.PATROL) 
 		{
@@ -102,9 +102,9 @@ public class Enemies : MonoBehaviour {
 			NavMesh.SamplePosition(randomPosition , out hit , patrolDistance, 3);			
 
 			//ANIMATIONS
-			//PLAY PETROL ANIMATION
+			//PLAY PATROL ANIMATION
 			GetComponent<Animation>().CrossFade(RunPose, 0.3f);
-			//PETROL SPEED
+			//PATROL SPEED
 			Agent.speed = 1;
 
 			Agent.SetDestination (hit.position);
@@ -149,7 +149,7 @@ public class Enemies : MonoBehaviour {
 			}
 		}
 	}
-	//END PETROL
+	//END PATROL
 	
 	//CHASE MODE
 	IEnumerator AI_Chase()
@@ -178,7 +178,7 @@ public class Enemies : MonoBehaviour {
 			}
 			
 			// CHECKS IF THE PLAYER IS STILL WITHIN OUR CHASE DISTANCE
-			//IF FALSE, GO TO PETROL MODE
+			//IF FALSE, GO TO PATROL MODE
 			if (distance > chaseDistance) 
 			{
 				ChangeState(ENEMY_STATE.PATROL);

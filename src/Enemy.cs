@@ -87,12 +87,12 @@ public class Enemy : MonoBehaviour
                 SendMessage("Chase", SendMessageOptions.DontRequireReceiver);
                 break;
             case ENEMY_STATE.PATROL:
-                StartCoroutine(AI_Petrol());
+                StartCoroutine(AI_Patrol());
                 SendMessage("Patrol", SendMessageOptions.DontRequireReceiver);
                 break;
         }
     }
-    IEnumerator AI_Petrol()
+    IEnumerator AI_Patrol()
     {
         while (activeState == ENEMY_STATE.PATROL)
         {

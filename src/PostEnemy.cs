@@ -88,13 +88,13 @@ public class PostEnemy : MonoBehaviour {
 			SendMessage("Attack",SendMessageOptions.DontRequireReceiver);
 			break;
 		case ENEMY_STATE.PATROL :
-			StartCoroutine(AI_Petrol());
+			StartCoroutine(AI_Patrol());
 			SendMessage("Patrol",SendMessageOptions.DontRequireReceiver);
 			break;
 		}
 	}
 	
-	IEnumerator AI_Petrol()
+	IEnumerator AI_Patrol()
 	{
 		while (activeState == ENEMY_STATE.PATROL) 
 		{
@@ -107,13 +107,13 @@ public class PostEnemy : MonoBehaviour {
 			NavMesh.SamplePosition(randomPosition , out hit , patrolDistance, 1);			
 
 			//ANIMATIONS
-			//PLAY PETROL ANIMATION
+			//PLAY PATROL ANIMATION
 			Agent.SetDestination (hit.position);
 			anim.SetBool ("attack", false);
 			
 			//END ANIMATIONS
 			anim.SetBool ("walk", true);
-			//PETROL SPEED
+			//PATROL SPEED
 			Agent.speed = 1;
 			float TotalDistance = Vector3.Distance(thisTransform.position , hit.position);
 			// Each leg lasts 2 seconds whether or not the point is reached. The player is checked
@@ -140,7 +140,7 @@ public class PostEnemy : MonoBehaviour {
 		}
 	}
 	
-	//END PETROL
+	//END PATROL
 	
 	//ATTACK MODE
 	IEnumerator AI_Attack()
