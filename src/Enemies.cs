@@ -199,12 +199,6 @@ public class Enemies : MonoBehaviour {
 			//Enemey Position
 			print("Current position "+thisTransform.position);
 			
-			//define our variables
-			float movingRange = 3f;
-			float ArrivalDistance = 1.0f;
-			float TimeOut = 10.0f;
-			float ElapsedTime = 0.0f;//Counter
-			
 			int choice = Random.Range(0,0);
 			print(choice);
 				

@@ -115,7 +115,6 @@ public class PostEnemy : MonoBehaviour {
 			anim.SetBool ("walk", true);
 			//PATROL SPEED
 			Agent.speed = 1;
-			float TotalDistance = Vector3.Distance(thisTransform.position , hit.position);
 			// Each leg lasts 2 seconds whether or not the point is reached. The player is checked
 			// on every frame meanwhile.
 			float TimeOut = 2.0f;
