@@ -16,7 +16,7 @@ public class StartAppBackPlugin : MonoBehaviour {
 
 		// Only do this if your application is NOT a multi-scene application
 		if (Input.GetKeyUp(KeyCode.Escape) &&
-		    !StartApp.StartAppWrapper.onBackPressed ((gameObject.name))) {
+		    !StartApp.StartAppWrapper.onBackPressed (gameObject.name)) {
 
 			// Let the OS continue processing the keypress.
 			exit();
